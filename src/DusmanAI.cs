@@ -19,9 +19,6 @@ public class DusmanAI : MonoBehaviour
     {
         if (player == null) return;
 
-        float distance = Vector2.Distance(transform.position, player.position);
-        Vector2 direction = (player.position - transform.position).normalized;
-
         // Moves straight at the player with no physics, so walls and gravity do not stop the
         // enemy.
         transform.position = Vector2.MoveTowards(transform.position, player.position, speed * Time.deltaTime);
