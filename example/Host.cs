@@ -1,7 +1,6 @@
 // The host's part, which the engine and the editor play: builds each scene's objects with the tags,
 // components and fields the editor would set, and runs frames, sending the engine's messages.
 // Nothing of physics but moving each body by its velocity.
-using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
